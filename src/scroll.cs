@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class scroll : MonoBehaviour {
+
+	public ScrollTo  scrolOption;
+	public float speed;
+	 
+	// Update is called once per frame
+	void Update () {
+		if (scrolOption == ScrollTo.up) {
+			// Offset is game time times speed; speed 0.5 at 10 seconds gives x offset 5.
+			Vector2 offSet = new Vector2 (Time.time * speed, 0);
+			GetComponent<Renderer> ().material.mainTextureOffset = offSet;
+		} else if (scrolOption == ScrollTo.down) {
+			
+		}
+	}
+
+	public enum ScrollTo
+	{
+		up,down
+	}
+
+}
