@@ -201,11 +201,11 @@ public class BallSnake : MonoBehaviour {
             // The new head keeps the old head's x, so removing a ball moves the chain only along
             // y, with no sideways jump.
             mainBallPos.x = oldPos.x;
+            SetMainBall();
             mainBall.movementController.Position_Visual = mainBallPos;
             points[0] = mainBallPos;
 
             UpdateSnake();
-            SetMainBall();
         }
         return true;
     }
