@@ -102,7 +102,7 @@ public class GameTests
         Assert.False(head.gameObject.activeSelf);
         Assert.Equal(head.transform.position.x, Head.transform.position.x);
         BallFx fx = Private<List<BallFx>>(typeof(Pool<BallFx>), BallFxFactory.Instance, "instances").Single(f => f.gameObject.activeSelf);
-        Assert.Equal(head.transform.position.y, fx.transform.position.y);
+        Assert.Equal(0, (fx.transform.position - head.transform.position).magnitude);
         Assert.Equal(4, BallSnake.Instance.BallCount);
         Assert.Equal("2", block.valueTextComponent.text);
 
