@@ -91,10 +91,11 @@ public static class Example
         Background = Make<scroll>("Background");
         Background.speed = 0.1f;
         Background.gameObject.AddComponent<Renderer>();
-        FinishLine = Make<BoxCollider>("FinishLine").gameObject;
+        BoxCollider line = Make<BoxCollider>("FinishLine");
+        line.isTrigger = true;
+        line.size = new Vector3(20, 1, 1);
+        FinishLine = line.gameObject;
         FinishLine.tag = "FinishLine";
-        FinishLine.GetComponent<BoxCollider>().isTrigger = true;
-        FinishLine.GetComponent<BoxCollider>().size = new Vector3(20, 1, 1);
         FinishLine.transform.position = new Vector3(0, 16, 0);
 
         foreach (GameObject go in scene) go.SetActive(true);

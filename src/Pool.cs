@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps inactive copies of model and hands them out; a copy that is all in use adds a new one.
+/// Keeps inactive copies of model and hands them out; when all are in use, a new copy is added.
 /// </summary>
 public class Pool<T> : MonoBehaviour where T : PoolInstance {
 
