@@ -273,6 +273,6 @@ public class GameTests
         Start();
         Run(1);
         float time = Time.time - Time.deltaTime;
-        Assert.Equal(time * Example.Background.speed, Example.Background.GetComponent<Renderer>().material.mainTextureOffset.x, 4);
+        Assert.Equal(time * Example.Background.speed, Example.Background.GetComponent<Renderer>().material.mainTextureOffset.y, 4);
     }
 }
