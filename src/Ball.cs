@@ -23,7 +23,7 @@ public class Ball : PoolInstance {
     /// </summary>
     public void Hit(Block block) {
 		ScoreManager.Instance.AddScore (1);
-		((BallFx)BallFxFactory.Instance.CreateBallFx()).transform.position = transform.position;
+		BallFxFactory.Instance.CreateBallFx().transform.position = transform.position;
         ballSnake.Hit(this, block);
 		DestroyPoolInstance ();
 	}

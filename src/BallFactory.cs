@@ -29,7 +29,7 @@ public class BallFactory : Pool<Ball> {
 	}
 	
 	public Ball CreateBall() {
-		Ball ball = CreatePoolInstance() as Ball;
+		Ball ball = CreatePoolInstance();
         // The spawn sound plays for every ball created.
         GetComponent<AudioSource>().Play();
 		ball.transform.SetParent(inSpawnObj,false);

@@ -29,7 +29,7 @@ public class BallFxFactory : Pool<BallFx> {
 	}
 	
 	public BallFx CreateBallFx() {
-		BallFx ballfx = CreatePoolInstance() as BallFx;
+		BallFx ballfx = CreatePoolInstance();
         GetComponent<AudioSource>().Play();
 		// Parenting keeps local values, so the caller sets the world position afterwards.
 		ballfx.transform.SetParent(blockFxsRoot,false);

@@ -32,7 +32,7 @@ public class BallItemFactory : Pool<BallItem> {
     }
 
 	public BallItem CreateBallItem() {
-		BallItem ballItem = CreatePoolInstance() as BallItem;
+		BallItem ballItem = CreatePoolInstance();
         
         // Unlike the ball and effect factories, this plays no sound.
         ballItem.transform.SetParent(inSpawnObj,false);
