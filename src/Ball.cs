@@ -28,7 +28,7 @@ public class Ball : PoolInstance {
 		DestroyPoolInstance ();
 	}
 
-    new void OnTriggerEnter(Collider other)
+    void OnTriggerEnter(Collider other)
     {
         // The game ends here only while a challenge runs, or once it is over with no challenge.
         if (other.gameObject.tag == "FinishLine")
@@ -69,8 +69,7 @@ public class Ball : PoolInstance {
         get
         {
             // A ball may hit only after the shared hit pause ends and its snake allows it.
-            bool val = BallMovementManager.Instance.CanHit && this.ballSnake.CanHit(this);
-            return val;
+            return BallMovementManager.Instance.CanHit && this.ballSnake.CanHit(this);
         }
     }
 
