@@ -327,8 +327,7 @@ public class BallSnake : MonoBehaviour {
 
                 if ( d > 0 )
                 {
-                    Vector3 pv = pNext - p;
-                    Vector3 pd = pv.normalized;
+                    Vector3 pd = diff.normalized;
 
                     Vector3 pos = p;
                     while ( s <= d && iBall < balls.Count )

@@ -14,7 +14,6 @@ public class InterAds : MonoBehaviour {
 	}
 	// Use this for initialization
 	public void Start () {
-        string applicationID = GlobleValue.applicationId;
         string adUnitId = "ca-app-pub-0000000000000000/1111111111";
         interstitial = new InterstitialAd(adUnitId);
         // One ad is requested when this component starts.
